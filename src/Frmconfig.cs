@@ -50,6 +50,7 @@ namespace navegador_sap
             _config.Log = config.Log;
             _config.Servicio = config.Servicio;
             _config.Urls = config.Urls;
+            _config.Urld = config.Urld;
             // _configact keeps the caller's object, which the Configuracion property returns. If
             // the user does not save, the property returns the unchanged original.
             _configact = config;
@@ -91,6 +92,7 @@ namespace navegador_sap
             _config.Log = config.Log;
             _config.Servicio = config.Servicio;
             _config.Urls = config.Urls;
+            _config.Urld = config.Urld;
             _configact = config;
 
             cargarconfig();
