@@ -405,7 +405,7 @@ namespace navegador_sap
         /// Cola de Datos a procesar, dado que la central aveces esta ocupada esperando a comosguir enviar los 
         /// siguuentes comandos
         /// </summary>
-        private Stack<string> IdsQueue = new Stack<string>();
+        private Queue<string> IdsQueue = new Queue<string>();
 
         /// <summary>
         /// variable para contar los registros que se han leido
@@ -430,11 +430,11 @@ namespace navegador_sap
             if (IdsQueue.Count > 0)
             {
 
-                // IdsQueue is a Stack, so each tick sends the most recently pushed code first. The
+                // IdsQueue is a queue, so each tick sends the oldest code first. The
                 // timer turns itself off after one send and is only turned on again by
                 // DocumentCompleted, Exit_Click or the Closing handler, so at most one queued code
                 // goes out per finished page load.
-                sendDataWebBrowser(IdsQueue.Pop());
+                sendDataWebBrowser(IdsQueue.Dequeue());
                 registrosProcesados++;
             }
             this.tmrEnvio.Enabled = false;
@@ -553,14 +553,14 @@ namespace navegador_sap
             if (hwb.IsBusy)
                 // armar la cola
             {
-                this.IdsQueue.Push(TheReaderData.Text);
+                this.IdsQueue.Enqueue(TheReaderData.Text);
 
                 registrosLeidos++; // sumar numero de datos leidos, cuestiones de debug
             }
             else if (IdsQueue.Count > 0)
             {
                 // sigue llenando la lista si ya hay datos
-                this.IdsQueue.Push(TheReaderData.Text);
+                this.IdsQueue.Enqueue(TheReaderData.Text);
                 registrosLeidos++; // sumar numero de datos leidos, cuestiones de debug
             }
             else // no esta busy entoces mostrar lo que hay
@@ -579,14 +579,14 @@ namespace navegador_sap
             if (hwb.IsBusy)
             // armar la cola
             {
-                this.IdsQueue.Push(TheReaderData);
+                this.IdsQueue.Enqueue(TheReaderData);
 
                 registrosLeidos++; // sumar numero de datos leidos, cuestiones de debug
             }
             else if (IdsQueue.Count > 0)
             {
                 // sigue llenando la lista si ya hay datos
-                this.IdsQueue.Push(TheReaderData);
+                this.IdsQueue.Enqueue(TheReaderData);
                 registrosLeidos++; // sumar numero de datos leidos, cuestiones de debug
             }
             else // no esta busy entoces mostrar lo que hay
