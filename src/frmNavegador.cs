@@ -623,7 +623,7 @@ namespace navegador_sap
                 // caracter '/'
                 KeyPresses.Add('/', 191);
                 // caracter '\'
-                KeyPresses.Add('\\', 218);
+                KeyPresses.Add('\\', 220);
             }
             catch (Exception)
             {
