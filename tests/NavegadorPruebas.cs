@@ -64,6 +64,17 @@ namespace tests
                 Assert.True(Campo<Control>(navegador, "btnad").Visible);
                 Assert.Null(Campo<API>(navegador, "myScanSampleAPI"));
                 Assert.Null(Campo<object>(navegador, "bcr"));
+
+                // F13 or '|' shows and hides the options button, F8 or the audit button the audit panel
+                Control opciones = Campo<Control>(navegador, "btnopc"), auditar = Campo<Control>(navegador, "pnlAuditar");
+                Llamar(navegador, "Form2_KeyDown", navegador, new KeyEventArgs(Keys.F13));
+                Assert.True(opciones.Visible);
+                Llamar(navegador, "frmNavegador_KeyPress", navegador, new KeyPressEventArgs('|'));
+                Assert.False(opciones.Visible);
+                Llamar(navegador, "Form2_KeyDown", navegador, new KeyEventArgs(Keys.F8));
+                Assert.True(auditar.Visible);
+                Clic(navegador, "btnAuditar_Click");
+                Assert.False(auditar.Visible);
             }
             finally
             {
