@@ -35,6 +35,7 @@ namespace tests
                 Campo<Button>(f, "btnSalir").PerformClick();
             });
             Clic(navegador, "btnopc_Click");
+            Esperar(() => !Campo<WebBrowser>(navegador, "hwb").IsBusy);
 
             Configuracion guardada;
             using (FileStream archivo = File.OpenRead(Path.Combine(config.Directorioactual, config.Archivoconfig)))
@@ -51,7 +52,7 @@ namespace tests
 
             Clic(navegador, "Exit_Click");
             Esperar(() => navegador.IsDisposed);
-            Assert.Equal(new[] { config.Urls[0].Url, config.Urld[0].Url }, cargadas);
+            Assert.Equal(config.Urld[0].Url, cargadas.Last());
         }
 
         [Fact]

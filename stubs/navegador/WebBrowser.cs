@@ -56,22 +56,25 @@ namespace Mono.WebKit
             Cargar();
         }
 
+        // Mono's WebBrowser turns busy before it calls Back, Forward or Reload (it reloads whenever
+        // it is enabled or disabled, as around a modal dialog) and idle only when a load finishes:
+        // each of them ends with a load, from the history's copy where there is nowhere to go.
         public bool Back()
         {
-            if (!CanGoBack)
-                return false;
-            indice--;
+            bool puede = CanGoBack;
+            if (puede)
+                indice--;
             Cargar();
-            return true;
+            return puede;
         }
 
         public bool Forward()
         {
-            if (!CanGoForward)
-                return false;
-            indice++;
+            bool puede = CanGoForward;
+            if (puede)
+                indice++;
             Cargar();
-            return true;
+            return puede;
         }
 
         public bool CanGoBack { get { return indice > 0; } }
@@ -81,7 +84,7 @@ namespace Mono.WebKit
         /// <summary>Shows the page of the history's current entry, fetched once when first visited.</summary>
         private void Cargar()
         {
-            string url = historia[indice], html = paginas[indice];
+            string url = indice < 0 ? "about:blank" : historia[indice], html = indice < 0 ? "" : paginas[indice];
             int entrada = indice;
             LoadStartedEventArgs inicio = new LoadStartedEventArgs(url, "");
             if (LoadStarted != null)
@@ -107,7 +110,8 @@ namespace Mono.WebKit
                 {
                     if (esta == navegacion)
                     {
-                        paginas[entrada] = html;
+                        if (entrada >= 0)
+                            paginas[entrada] = html;
                         Mostrar(url, html);
                     }
                 }, null);
@@ -150,8 +154,8 @@ namespace Mono.WebKit
         public void Go(int index) { }
         public void Go(int index, bool relative) { }
         public void Home() { }
-        public void Reload() { }
-        public void Reload(ReloadOption option) { }
+        public void Reload() { Cargar(); }
+        public void Reload(ReloadOption option) { Cargar(); }
         public void Stop() { }
 
         public void Activate() { }
