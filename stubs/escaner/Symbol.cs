@@ -84,7 +84,6 @@ namespace Symbol.Barcode
         private ReaderData pendiente;
         private int avisos;
         private ArchivoEscaner archivo;
-        private Thread hilo;
         private volatile bool encendido;
 
         public Reader()
@@ -104,8 +103,7 @@ namespace Symbol.Barcode
                 return;
             archivo = new ArchivoEscaner();
             encendido = true;
-            hilo = new Thread(Trabajar) { IsBackground = true, Name = "Symbol.Barcode.Reader" };
-            hilo.Start();
+            new Thread(Trabajar) { IsBackground = true, Name = "Symbol.Barcode.Reader" }.Start();
         }
 
         internal void Apagar()
@@ -167,7 +165,7 @@ namespace Symbol.Barcode
 
         public void Dispose()
         {
-            encendido = false;
+            Apagar();
         }
     }
 }

@@ -133,7 +133,7 @@ namespace Mono.WebKit
                 }
             }
             accion = Atributo(formulario.Groups[1].Value, "action") ?? "";
-            texto.Text = WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(html, @"<(script|style)\b.*?</\1>|<[^>]*>", " ", RegexOptions.IgnoreCase | RegexOptions.Singleline), @"[ \t]*\n\s*", "\n").Trim());
+            texto.Text = WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", " ").Trim());
             entrada.Text = "";
             entrada.Visible = campo != null;
             if (entrada.Visible && entrada.Parent.ContainsFocus)
