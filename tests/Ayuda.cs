@@ -22,7 +22,6 @@ namespace tests
     /// </summary>
     static class Ayuda
     {
-        public const string Servidor = "http://localhost:8080";
         private const BindingFlags Privado = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
         public static T Campo<T>(object objeto, string nombre)
@@ -39,7 +38,7 @@ namespace tests
             return m.Invoke(objeto is Type ? null : objeto, argumentos);
         }
 
-        private class Asignable : System.Collections.Generic.IEqualityComparer<Type>
+        private class Asignable : IEqualityComparer<Type>
         {
             public bool Equals(Type parametro, Type argumento) { return parametro.IsAssignableFrom(argumento); }
             public int GetHashCode(Type t) { return 0; }
