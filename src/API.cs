@@ -18,6 +18,7 @@ namespace navegador_sap
         public bool isBackground = false;
 
         private bool lecturaPendiente = false;
+        private int avisosCancelados = 0;
         private EventHandler manejadorLectura = null;
 
         public bool InitReader()
@@ -25,8 +26,18 @@ namespace navegador_sap
             try
             {
                 Reader = new Symbol.Barcode.Reader();
-                // se suscribe antes que los formularios para saber que la lectura termino
-                Reader.ReadNotify += delegate { lecturaPendiente = false; };
+                // se suscribe antes que los formularios para saber que la lectura termino; el aviso de
+                // una lectura cancelada por StopRead no es de la lectura que empezo despues
+                Reader.ReadNotify += delegate
+                {
+                    lock (this)
+                    {
+                        if (avisosCancelados > 0)
+                            avisosCancelados--;
+                        else
+                            lecturaPendiente = false;
+                    }
+                };
                 Reader.Actions.Enable();
                 return true;
             }
@@ -60,7 +71,15 @@ namespace navegador_sap
         public void StopRead()
         {
             if (Reader != null)
+            {
                 Reader.Actions.Flush();
+                lock (this)
+                {
+                    if (lecturaPendiente)
+                        avisosCancelados++;
+                    lecturaPendiente = false;
+                }
+            }
         }
 
         public void AttachReadNotify(EventHandler manejador)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -82,24 +83,41 @@ namespace tests
         }
 
         [Fact]
-        public void Opciones_EscanerMuestraCadaLectura()
+        public void Opciones_EscanerMuestraCadaLecturaYLuegoElNavegadorSigueLeyendo()
         {
             string u = Unico();
-            API motorola = new API();
-            motorola.InitReader();
-            frmconfig opciones = new frmconfig(motorola, ConfigLocal());
-            ListBox lectura = Campo<ListBox>(opciones, "lblectura");
-            Assert.NotEqual(IntPtr.Zero, opciones.Handle);
-            Clic(opciones, "btnPA_Click");
-            Escanear(u + "1");
-            Esperar(() => lectura.Items.Count > 0);
-            Assert.Equal(new object[] { "codigo: " + u + "1", "tam: 11" }, lectura.Items.Cast<object>().Take(2));
-            motorola.TermReader();
-            opciones.Dispose();
+            Configuracion config = ConfigLocal();
+            frmNavegador navegador = Abrir(config, "motorola");
+            try
+            {
+                Conectar(navegador, 0);
+                List<object> leidas = null;
+                Al(f => f is frmconfig, f =>
+                {
+                    ListBox lista = Campo<ListBox>(f, "lblectura");
+                    Clic(f, "btnPA_Click");
+                    Escanear(u + "1");
+                    Stopwatch reloj = Stopwatch.StartNew();
+                    Al(g => g == f && (lista.Items.Count > 0 || reloj.Elapsed.TotalSeconds > 10), g =>
+                    {
+                        leidas = lista.Items.Cast<object>().Take(2).ToList();
+                        Responder("No");
+                        g.Close();
+                    });
+                });
+                Clic(navegador, "btnopc_Click");
+                Assert.Equal(new object[] { "codigo: " + u + "1", "tam: 11" }, leidas);
+                Escanear(u + "2");
+                Esperar(() => Recibidos(config.Urls[0].Url).Contains(u + "2"));
+            }
+            finally
+            {
+                Cerrar(navegador);
+            }
 
             Intermec.DataCollection.BarcodeReader intermec = new Intermec.DataCollection.BarcodeReader();
-            opciones = new frmconfig(intermec, ConfigLocal());
-            lectura = Campo<ListBox>(opciones, "lblectura");
+            frmconfig opciones = new frmconfig(intermec, ConfigLocal());
+            ListBox lectura = Campo<ListBox>(opciones, "lblectura");
             Escanear(u + "22");
             Esperar(() => lectura.Items.Count > 0);
             Assert.Equal(new object[] { "codigo: " + u + "22", "tam: 12" }, lectura.Items.Cast<object>());
