@@ -496,7 +496,8 @@ namespace navegador_sap
                 keybd_event(keyvalue, 0, 0, Handle);
                 keybd_event(keyvalue, 0, 2, Handle);
             }
-            keybd_event((byte)Keys.Enter, 0, 13, Handle);
+            keybd_event((byte)Keys.Enter, 0, 0, Handle);
+            keybd_event((byte)Keys.Enter, 0, 2, Handle);
             
             // encargado de capturar lso ids escritos
             if (blnauditarids)

@@ -13,7 +13,6 @@
 #define KEYEVENTF_KEYUP 2
 
 static Display *pantalla;
-static char presionadas[256];
 
 int SystemParametersInfo(int uiAction, int uiParam, char *pvParam, int fWinIni)
 {
@@ -33,10 +32,12 @@ static KeySym tecla(unsigned char vk)
         return XK_a + (vk - 'A');
     switch (vk) {
     case 13: return XK_Return;
+    case 32: return XK_space;
     case 186: return XK_semicolon;
     case 187: return XK_equal;
     case 188: return XK_comma;
     case 189: return XK_minus;
+    case 190: return XK_period;
     case 191: return XK_slash;
     case 220: return XK_backslash;
     }
@@ -58,15 +59,6 @@ void keybd_event(unsigned char bVk, unsigned char bScan, int dwFlags, int dwExtr
     codigo = XKeysymToKeycode(pantalla, simbolo);
     if (codigo == 0)
         return;
-    if (dwFlags & KEYEVENTF_KEYUP) {
-        XTestFakeKeyEvent(pantalla, codigo, False, CurrentTime);
-        presionadas[codigo] = 0;
-    } else {
-        /* X drops the press of a key that is already down: release it first */
-        if (presionadas[codigo])
-            XTestFakeKeyEvent(pantalla, codigo, False, CurrentTime);
-        XTestFakeKeyEvent(pantalla, codigo, True, CurrentTime);
-        presionadas[codigo] = 1;
-    }
+    XTestFakeKeyEvent(pantalla, codigo, !(dwFlags & KEYEVENTF_KEYUP), CurrentTime);
     XFlush(pantalla);
 }
