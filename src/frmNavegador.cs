@@ -487,9 +487,9 @@ namespace navegador_sap
             Int32 Handle = hwb.Handle.ToInt32();
             foreach (char ch in xch)
             {
-                // The character's code is used as the virtual key unless the table maps it. Digits
-                // and upper-case letters line up with their virtual keys this way, but the
-                // punctuation in KeyPresses does not.
+                // The character's code, raised to upper case, is used as the virtual key unless the
+                // table maps it. Digits and letters line up with their virtual keys this way, but
+                // the punctuation in KeyPresses does not.
                 keyvalue = convertirchar(ch);
                 // A flag of 0 presses the key and 2 (KEYEVENTF_KEYUP) releases it. Each character
                 // needs both, or the key would stay held down.
@@ -526,7 +526,7 @@ namespace navegador_sap
         {
             if (KeyPresses.ContainsKey(key))
                 return KeyPresses[key];
-            else return (byte)key;
+            else return (byte)char.ToUpperInvariant(key);
         }
 
         #region botones anterior y siguiente
@@ -625,6 +625,8 @@ namespace navegador_sap
                 KeyPresses.Add('/', 191);
                 // caracter '\'
                 KeyPresses.Add('\\', 220);
+                // caracter '.'
+                KeyPresses.Add('.', 190);
             }
             catch (Exception)
             {

@@ -135,9 +135,9 @@ namespace tests
                 WebBrowser hwb = Conectar(navegador, 0);
                 Queue<string> cola = Campo<Queue<string>>(navegador, "IdsQueue");
 
-                // idle page: the scan is typed at once, less the Eliminar entries, '\' included
-                Escanear("]C1" + u + "\\0");
-                Esperar(() => Recibidos(pagina).Contains(u + "\\0"));
+                // idle page: the scan is typed at once, less the Eliminar entries, '\', '.' and lower case included
+                Escanear("]C1" + u + "\\x.y");
+                Esperar(() => Recibidos(pagina).Contains(u + "\\x.y"));
 
                 // codes already waiting: a fresh code waits behind them, one goes out per tick
                 Esperar(() => !hwb.IsBusy);
@@ -156,7 +156,7 @@ namespace tests
                 Assert.Equal(new[] { u + "3" }, cola);
                 Esperar(() => Recibidos(pagina).Contains(u + "3"));
 
-                Assert.Equal(new[] { u + "\\0", u + "1", u + "2", u + "3" }, Recibidos(pagina).Where(c => c.StartsWith(u)));
+                Assert.Equal(new[] { u + "\\x.y", u + "1", u + "2", u + "3" }, Recibidos(pagina).Where(c => c.StartsWith(u)));
             }
             finally
             {
