@@ -904,15 +904,17 @@ namespace navegador_sap
                                 deleConfigurarListado = salir;
                                 // The navigation is posted with BeginInvoke, so this method does
                                 // not wait inside the Url setter. The loop below waits at most
-                                // about 6 × 3 s = 18 s for the page to stop loading.
+                                // about 180 × 100 ms = 18 s for the page to stop loading, handling
+                                // the window's messages meanwhile, so that the posted navigation runs.
                                 this.hwb.BeginInvoke(deleConfigurarListado, new object[] { url.Url.Trim() });
 
                                 int cont = 0;
                                 while (hwb.IsBusy || hwb.ReadyState == WebBrowserReadyState.Loading)
                                 {
-                                    Thread.Sleep(3000);
+                                    Application.DoEvents();
+                                    Thread.Sleep(100);
                                     cont++;
-                                    if (cont > 5)
+                                    if (cont > 179)
                                     {
                                         break;
                                     }

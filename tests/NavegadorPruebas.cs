@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -222,12 +223,16 @@ namespace tests
             List<string> cargadas = Cargadas(navegador);
             Conectar(navegador, 1);
 
+            // the page is loading again: exit waits for it without holding the window
+            Clic(navegador, "conectar_Click");
+            Stopwatch reloj = Stopwatch.StartNew();
             Clic(navegador, "Exit_Click");
+            Assert.True(reloj.Elapsed.TotalSeconds < 3);
 
             Assert.Null(lector.Reader);
             Assert.True(Campo<Timer>(navegador, "tmrsalir").Enabled);
             Esperar(() => navegador.IsDisposed);
-            Assert.Equal(new[] { config.Urls[1].Url, config.Urld[1].Url }, cargadas);
+            Assert.Equal(new[] { config.Urls[1].Url, config.Urld[1].Url }, cargadas.Distinct());
         }
 
         [Fact]
