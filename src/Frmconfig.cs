@@ -155,9 +155,9 @@ namespace navegador_sap
             try
             {
                 if ((sender as CheckBox).Checked)
-                    Microsoft.Win32.Registry.SetValue("[HKEY_CURRENT_USER\\ControlPanel\\Sip]", "AllowChange", "00000001", Microsoft.Win32.RegistryValueKind.String);
+                    Microsoft.Win32.Registry.SetValue("HKEY_CURRENT_USER\\ControlPanel\\Sip", "AllowChange", "00000001", Microsoft.Win32.RegistryValueKind.String);
                 else
-                    Microsoft.Win32.Registry.SetValue("[HKEY_CURRENT_USER\\ControlPanel\\Sip]", "AllowChange", "00000000", Microsoft.Win32.RegistryValueKind.String);
+                    Microsoft.Win32.Registry.SetValue("HKEY_CURRENT_USER\\ControlPanel\\Sip", "AllowChange", "00000000", Microsoft.Win32.RegistryValueKind.String);
             }
             catch (Exception ex)
             {
