@@ -256,7 +256,7 @@ namespace navegador_sap
                 Exit_Click(sender, e);
             }
             // F12 stops the Motorola read and restarts it in the foreground.
-            if (e.KeyCode == Keys.F12)
+            if (e.KeyCode == Keys.F12 && isReaderInitiated)
             {
                 // evento para prender el botton 
                 myScanSampleAPI.StopRead();

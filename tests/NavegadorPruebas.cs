@@ -66,7 +66,9 @@ namespace tests
                 Assert.Null(Campo<API>(navegador, "myScanSampleAPI"));
                 Assert.Null(Campo<object>(navegador, "bcr"));
 
-                // F13 or '|' shows and hides the options button, F8 or the audit button the audit panel
+                // F12 restarts only a Motorola read; F13 or '|' shows and hides the options button,
+                // F8 or the audit button the audit panel
+                Llamar(navegador, "Form2_KeyDown", navegador, new KeyEventArgs(Keys.F12));
                 Control opciones = Campo<Control>(navegador, "btnopc"), auditar = Campo<Control>(navegador, "pnlAuditar");
                 Llamar(navegador, "Form2_KeyDown", navegador, new KeyEventArgs(Keys.F13));
                 Assert.True(opciones.Visible);
