@@ -772,8 +772,9 @@ namespace navegador_sap
                 }
                 #endregion
                 // The dialog's Configuracion replaces the current settings, including the Eliminar
-                // list and the disconnect URLs.
-                this._config = opcion.Configuracion;
+                // list and the disconnect URLs. With no scanner there is no dialog.
+                if (opcion != null)
+                    this._config = opcion.Configuracion;
             }
             catch (Exception ex)
             {
@@ -804,6 +805,7 @@ namespace navegador_sap
         private void btnLimpiar_Click(object sender, EventArgs e)
         {
             lblIDs.Text = "0";
+            lsids.Clear();
         }
 
         private void txttimer_KeyPress(object sender, KeyPressEventArgs e)

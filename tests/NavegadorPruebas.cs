@@ -208,7 +208,7 @@ namespace tests
 
             Clic(navegador, "btnLimpiar_Click");
             Assert.Equal("0", contador.Text);
-            ids.AddRange(Enumerable.Range(100, 149).Select(i => i.ToString()));
+            ids.AddRange(Enumerable.Range(100, 151).Select(i => i.ToString()));
             Llamar(navegador, "sendDataWebBrowser", "3");
             Assert.Equal(new[] { "3" }, ids);
             Clic(navegador, "btnAuditarIDs_Click");
