@@ -219,7 +219,7 @@ namespace navegador_sap
                 MessageBox.Show("Debe selecciona una opcion valida", Version);
             }
         }
-        private void Form2_KeyDown(object sender, KeyEventArgs e)
+        private void frmNavegador_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode ==Keys.Up)
             {
@@ -1151,7 +1151,7 @@ namespace navegador_sap
             this.Activated += new System.EventHandler(this.frmNavegador_Activated);
             this.Closing += new System.ComponentModel.CancelEventHandler(this.frmNavegador_Closing);
             this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.frmNavegador_KeyPress);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Form2_KeyDown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmNavegador_KeyDown);
             this.pnlAuditar.ResumeLayout(false);
             this.ResumeLayout(false);
 

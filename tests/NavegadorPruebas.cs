@@ -68,13 +68,13 @@ namespace tests
 
                 // F12 restarts only a Motorola read; F13 or '|' shows and hides the options button,
                 // F8 or the audit button the audit panel
-                Llamar(navegador, "Form2_KeyDown", navegador, new KeyEventArgs(Keys.F12));
+                Llamar(navegador, "frmNavegador_KeyDown", navegador, new KeyEventArgs(Keys.F12));
                 Control opciones = Campo<Control>(navegador, "btnopc"), auditar = Campo<Control>(navegador, "pnlAuditar");
-                Llamar(navegador, "Form2_KeyDown", navegador, new KeyEventArgs(Keys.F13));
+                Llamar(navegador, "frmNavegador_KeyDown", navegador, new KeyEventArgs(Keys.F13));
                 Assert.True(opciones.Visible);
                 Llamar(navegador, "frmNavegador_KeyPress", navegador, new KeyPressEventArgs('|'));
                 Assert.False(opciones.Visible);
-                Llamar(navegador, "Form2_KeyDown", navegador, new KeyEventArgs(Keys.F8));
+                Llamar(navegador, "frmNavegador_KeyDown", navegador, new KeyEventArgs(Keys.F8));
                 Assert.True(auditar.Visible);
                 Clic(navegador, "btnAuditar_Click");
                 Assert.False(auditar.Visible);
