@@ -394,7 +394,7 @@ namespace navegador_sap
 
         #region Logica del sistema
         private bool isReaderInitiated = false;
-        private bool isIntermectReaderInitiated = false;
+        private bool isIntermecReaderInitiated = false;
 
         /// <summary>
         /// listado de url configuradas en el lanzador
@@ -665,7 +665,7 @@ namespace navegador_sap
             // ThreadedRead(true) makes the reader raise BarcodeRead on its own thread for every
             // scan.
             bcr.ThreadedRead(true);
-            this.isIntermectReaderInitiated = true;
+            this.isIntermecReaderInitiated = true;
         }
 
         /// <summary>
