@@ -350,25 +350,24 @@ namespace navegador_sap
                     Symbol.Barcode.ReaderData myData = myScanSampleAPI.Reader.GetNextReaderData();
 
                     // Check the ReaderData's Result
-                    switch ((Int32)myData.Result)
+                    switch (myData.Result)
                     {
-                        // A read result of 0 is success. The next read is started only after
-                        // HandleData has queued or sent the code.
-                        case 0: // SUCCESS
+                        // The next read is started only after HandleData has queued or sent the code.
+                        case Symbol.Results.SUCCESS:
                             // Handle the Data locally.
                             HandleData(myData);
 
                             myScanSampleAPI.StartRead(false);
                             break;
-                        case (int)Symbol.Results.CANCELED:
+                        case Symbol.Results.CANCELED:
                             // The Read has been Canceled before being finished.
                             // Prepare to restart the read
                             myScanSampleAPI.StartRead(false);
                             break;
                         // A disabled interface and a no-read error both take the same path: the
                         // read is stopped and restarted instead of showing a message.
-                        case (int)Symbol.Results.NOREAD_INTERFACEREADERDISABLED: // PRUEBA PARA QUE NO SALGA MENSAJE DE DESCONECTADO
-                        case (int)Symbol.Results.NOREAD_ERROR:
+                        case Symbol.Results.NOREAD_INTERFACEREADERDISABLED: // PRUEBA PARA QUE NO SALGA MENSAJE DE DESCONECTADO
+                        case Symbol.Results.NOREAD_ERROR:
                             // There is no data in the reader to be read.
                             myScanSampleAPI.StopRead();
                             myScanSampleAPI.StartRead(false);
@@ -376,7 +375,7 @@ namespace navegador_sap
                         default: // Something else happened. Notify the User
                             String myStr = "Read Failed\nResult = " + ((Symbol.Generic.ReaderData)myData).Result;
 
-                            if ((int)((Symbol.Generic.ReaderData)myData).Result == (int)Symbol.Results.NOREAD_INTERFACEREADERDISABLED)
+                            if (myData.Result == Symbol.Results.NOREAD_INTERFACEREADERDISABLED)
                             {
                                 MessageBox.Show("scanner incompatible", Version);
                             }
