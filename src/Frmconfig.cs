@@ -376,8 +376,6 @@ namespace navegador_sap
                 {
                     Symbol.Barcode.ReaderData data = this.myScanSA.Reader.GetNextReaderData();
 
-
-                    String ErrorMessage;
                     switch (data.Result)
                     {
                         case Symbol.Results.SUCCESS:
@@ -400,7 +398,6 @@ namespace navegador_sap
                         case Symbol.Results.CANCELED:
                             break;
                         default:
-                            ErrorMessage = "Read Failed\nResult = " + data.Result;
                             if (data.Result == Symbol.Results.E_SCN_READINCOMPATIBLE)
                             {
                                 MessageBox.Show("scanner incompatible", "MILLO");

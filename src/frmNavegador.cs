@@ -373,8 +373,6 @@ namespace navegador_sap
                             myScanSampleAPI.StartRead(false);
                             break;
                         default: // Something else happened. Notify the User
-                            String myStr = "Read Failed\nResult = " + ((Symbol.Generic.ReaderData)myData).Result;
-
                             if (myData.Result == Symbol.Results.NOREAD_INTERFACEREADERDISABLED)
                             {
                                 MessageBox.Show("scanner incompatible", Version);
