@@ -471,11 +471,8 @@ namespace navegador_sap
             }
             #endregion
 
-            char[] xch = new char[data.Length];
-            data.CopyTo(0, xch, 0, data.Length);
-
             // Convert the string into an array of characters.
-            xch = data.ToCharArray();
+            char[] xch = data.ToCharArray();
 
             byte keyvalue;
 
