@@ -189,6 +189,7 @@ namespace tests
         public void Auditar_RegistraCodigosDistintosYVerLosLista()
         {
             frmNavegador navegador = new frmNavegador(ConfigLocal(), "MILLO");
+            Llamar(navegador, "cargarteclas"); // as Load does
             List<string> ids = Campo<List<string>>(navegador, "lsids");
             Label contador = Campo<Label>(navegador, "lblIDs");
             Clic(navegador, "btnAuditarIDs_Click");
