@@ -896,13 +896,11 @@ namespace navegador_sap
                         {
                             try
                             {
-                                delsalir deleConfigurarListado;
-                                deleConfigurarListado = salir;
                                 // The navigation is posted with BeginInvoke, so this method does
                                 // not wait inside the Url setter. The loop below waits at most
                                 // about 180 × 100 ms = 18 s for the page to stop loading, handling
                                 // the window's messages meanwhile, so that the posted navigation runs.
-                                this.hwb.BeginInvoke(deleConfigurarListado, new object[] { url.Url.Trim() });
+                                this.hwb.BeginInvoke(new delsalir(salir), new object[] { url.Url.Trim() });
 
                                 int cont = 0;
                                 while (hwb.IsBusy || hwb.ReadyState == WebBrowserReadyState.Loading)
