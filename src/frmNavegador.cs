@@ -608,19 +608,19 @@ namespace navegador_sap
                 // so each character may appear only once here.
                 KeyPresses = new Dictionary<char, byte>();
                 // caracter ';'
-                KeyPresses.Add(';', 186);
+                KeyPresses.Add(';', (byte)Keys.OemSemicolon);
                 // caracter ','
-                KeyPresses.Add(',', 188);
+                KeyPresses.Add(',', (byte)Keys.Oemcomma);
                 // caracter '='
-                KeyPresses.Add('=', 187);
+                KeyPresses.Add('=', (byte)Keys.Oemplus);
                 // caracter '-'
-                KeyPresses.Add('-', 189);
+                KeyPresses.Add('-', (byte)Keys.OemMinus);
                 // caracter '/'
-                KeyPresses.Add('/', 191);
+                KeyPresses.Add('/', (byte)Keys.OemQuestion);
                 // caracter '\'
-                KeyPresses.Add('\\', 220);
+                KeyPresses.Add('\\', (byte)Keys.OemPipe);
                 // caracter '.'
-                KeyPresses.Add('.', 190);
+                KeyPresses.Add('.', (byte)Keys.OemPeriod);
             }
             catch (Exception)
             {
