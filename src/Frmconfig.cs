@@ -81,7 +81,6 @@ namespace navegador_sap
             mybrc.BarcodeRead +=new Intermec.DataCollection.BarcodeReadEventHandler(bcr_BarcodeReadconfig);
             // Reading is started here so scans show on the test tab without pressing a button.
             mybrc.ThreadedRead(true);
-            isIntermecReaderInitiated = true;
             _config = new Configuracion();
             _config.Archivoconfig = config.Archivoconfig;
             _config.Archivolog = config.Archivolog;
