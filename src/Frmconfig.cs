@@ -429,12 +429,12 @@ namespace navegador_sap
             this.lblectura.Items.Add("origen: " + datoleido.Source);
         }
 
-        private void HandleData(Intermec.DataCollection.BarcodeReadEventArgs brc)
+        private void HandleData(Intermec.DataCollection.BarcodeReadEventArgs bre)
         {
             this.lblectura.Items.Clear();
-            this.lblectura.Items.Add("codigo: " + brc.strDataBuffer);
+            this.lblectura.Items.Add("codigo: " + bre.strDataBuffer);
             // The Intermec event carries only the text, so size is its character count.
-            this.lblectura.Items.Add("tam: " + brc.strDataBuffer.Length.ToString());
+            this.lblectura.Items.Add("tam: " + bre.strDataBuffer.Length.ToString());
         }
         #endregion
 
