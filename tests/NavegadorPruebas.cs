@@ -112,7 +112,7 @@ namespace tests
             {
                 List<string> cargadas = Cargadas(navegador);
                 Conectar(navegador, 0);
-                WebBrowser hwb = Conectar(navegador, 1);
+                Conectar(navegador, 1);
 
                 Clic(navegador, "btnAtras_Click");
                 Esperar(() => cargadas.Count == 3);
